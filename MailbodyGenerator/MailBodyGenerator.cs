@@ -103,7 +103,7 @@ namespace MailbodyGenerator
                         new AssemblyReference() { AssemblyName = new System.Reflection.AssemblyName("WindowsBase") }
                     });
             Implementation = GetImplementation;
-            CompiledExpressionInvoker.SetCompiledExpressionRootForImplementation(this, new Namespace_6f57.MailBodyGenerator_Expressions(this));
+            CompiledExpressionInvoker.SetCompiledExpressionRootForImplementation(this, new MailBodyGenerator_Expressions(this));
         }
         
         [System.ComponentModel.Category("Input")]

@@ -7,7 +7,7 @@ namespace __MailbodyGenerator.MailBodyGenerator_D98F3B3A__
    }
 }
 
-namespace Namespace_6f57
+namespace MailbodyGenerator
 {
    public sealed class MailBodyGenerator_Expressions : global::System.Activities.XamlIntegration.ICompiledExpressionRoot
    {
