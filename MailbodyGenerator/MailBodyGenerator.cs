@@ -121,7 +121,7 @@ namespace MailbodyGenerator
         private Activity GetImplementation()
         {
             this.IdRefDictionary = new Dictionary<object, string>(this.ConstructorIdRefDictionary);
-            global::System.Activities.Variable<System.String> __CurrentDirectory = new global::System.Activities.Variable<System.String>
+            global::System.Activities.Variable<System.String> currentDirectory = new global::System.Activities.Variable<System.String>
             {
                 Name = "____currentDirectory____"
             };
@@ -130,7 +130,7 @@ namespace MailbodyGenerator
             string bodyTextExpression = _rm.GetString("rv15");
             return new System.Activities.Statements.Sequence {
                 Variables = {
-                    __CurrentDirectory
+                    currentDirectory
                 },
                 Activities = {
                     new global::System.Activities.Statements.TryCatch {
@@ -194,7 +194,7 @@ namespace MailbodyGenerator
                                                     EvaluationOrder = -1,
                                                     Expression = new global::System.Activities.Expressions.VariableReference<System.String>
                                                     {
-                                                        Variable = __CurrentDirectory,
+                                                        Variable = currentDirectory,
                                                         Result = null,
                                                         DisplayName = "VariableReference<String>"
                                                     }
